@@ -25,9 +25,10 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            if (line.Trim() == "")
+            line = line.Trim();
+            if (line == "")
                 continue;
-            controller = Input(controller, line.Trim());
+            controller = Input(controller, line);
             if (controller == null)
             {
                 Console.WriteLine("Scene " + Application.loadedLevel + ", the main menu, is not part of this code.");
