@@ -191,7 +191,7 @@ public class CustomController : MonoBehaviour
     {
         // TotalSeconds only seeds the timer here; the level's own Time replaces it on the next
         // line, so the Inspector value has no lasting effect on the countdown.
-        timer = (float)TotalSeconds; 
+        timer = TotalSeconds; 
         // Time.timeScale is global and persists across scene loads, so a scene entered while
         // paused would otherwise start frozen.
         Time.timeScale = 1;
